@@ -9,6 +9,14 @@ namespace Acme.Wattle.DomainObjects.Interfaces.Tests
     {
         readonly IOrder order = Substitute.For<IOrder>();
         readonly IOrderRegister register = Substitute.For<IOrderRegister>();
+        readonly IDomainObjectRegisters registers;
+        readonly IUnitOfWork unitOfWork = Substitute.For<IUnitOfWork>();
+
+        public LookupTests()
+        {
+            registers = Caller.Registers(register);
+            unitOfWork.Registers.Returns(registers);
+        }
 
         [Fact]
         public void GetMapper_asks_for_the_id_of_the_mapper_interface()
@@ -64,10 +72,6 @@ namespace Acme.Wattle.DomainObjects.Interfaces.Tests
         [Fact]
         public void A_register_is_found_by_type_id_or_by_the_attribute_of_its_interface()
         {
-            var registers = Caller.Registers(register);
-            var unitOfWork = Substitute.For<IUnitOfWork>();
-            unitOfWork.Registers.Returns(registers);
-
             Assert.Same(register, registers.GetRegister(Caller.OrderTypeId));
             Assert.Same(register, registers.GetRegister<IOrderRegister>(Caller.OrderTypeId));
             Assert.True(registers.TryGetRegister<IOrderRegister>(Caller.OrderTypeId, out var found));
@@ -81,9 +85,6 @@ namespace Acme.Wattle.DomainObjects.Interfaces.Tests
         [Fact]
         public void A_missing_register_attribute_or_interface_is_an_internal_exception()
         {
-            var registers = Caller.Registers(register);
-            var unitOfWork = Substitute.For<IUnitOfWork>();
-            unitOfWork.Registers.Returns(registers);
             var missing = Guid.NewGuid();
 
             Assert.Throws<InternalException>(() => registers.GetRegister(missing));
