@@ -18,7 +18,14 @@ namespace Acme.Wattle.DomainObjects.Interfaces.Tests
             unitOfWork.EntryPoint.Returns(entryPoint);
         }
 
-        public static TheoryData<int, bool> FormsAndAutoCommit() => new() { { 0, true }, { 1, true }, { 2, true }, { 3, true }, { 4, true }, { 5, true }, { 6, true }, { 7, true }, { 0, false }, { 1, false }, { 2, false }, { 3, false }, { 4, false }, { 5, false }, { 6, false }, { 7, false } };
+        public static TheoryData<int, bool> FormsAndAutoCommit()
+        {
+            var data = new TheoryData<int, bool>();
+            for (var form = 0; form < 8; form++)
+                foreach (var autoCommit in new[] { true, false })
+                    data.Add(form, autoCommit);
+            return data;
+        }
 
         // Forms 0-3 use a given unit of work, 4-7 create it on the entry point; each with or
         // without the unit of work handed to the action, with or without a result.
