@@ -785,8 +785,7 @@ namespace Acme.Wattle.DomainObjects.Interfaces
             {
                 // Each item is cast on the fly, so a wrong item type throws in the middle of
                 // enumeration after earlier items were yielded.
-                var convDomainObject = (T)domainObject;
-                yield return convDomainObject;
+                yield return (T)domainObject;
             }
         }
 
@@ -809,8 +808,7 @@ namespace Acme.Wattle.DomainObjects.Interfaces
             var result = new List<T>();
             foreach (var domainObject in collection)
             {
-                var convDomainObject = (T)domainObject;
-                result.Add(convDomainObject);
+                result.Add((T)domainObject);
             }
             return result;
         }
